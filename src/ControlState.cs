@@ -1,0 +1,16 @@
+using System;
+
+/// <summary>
+/// Explicit values keep serialized states stable if the members are reordered.
+/// </summary>
+[Serializable]
+public enum ControlState
+{
+    WaitingForFirstTouch = 0,
+    WaitingForSecondTouch = 1,
+    MovingCharacter = 2,
+    WaitingForMovement = 3,
+    ZoomingCamera = 4,
+    RotatingCamera = 5,
+    WaitingForNoFingers = 6,
+}

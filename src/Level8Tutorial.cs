@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Runs the magnet hint as soon as the level starts.
+/// </summary>
+[Serializable]
+public class Level8Tutorial : MonoBehaviour
+{
+    public GameObject magnetGO;
+    /// <summary>
+    /// Nothing in this class reads magnetBool, so a MagnetTut trigger does not replay the hint.
+    /// </summary>
+    public bool magnetBool;
+    private bool doGUIimg1;
+    public Texture magnetBoolText;
+    public virtual void Start()
+    {
+        StartCoroutine(startmagnetBoolCO());
+    }
+    
+    public virtual void OnGUI()
+    {
+        if (doGUIimg1)
+            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), magnetBoolText, ScaleMode.StretchToFill, true, 0);
+    }
+    
+    /// <summary>
+    /// The 7.3 s blink timeline is the same as the fan and flip hints.
+    /// </summary>
+    public virtual System.Collections.IEnumerator startmagnetBoolCO()
+    {
+        doGUIimg1 = true;
+        yield return new WaitForSeconds((float)0.5f);
+        magnetGO.SetActiveRecursively(true);
+        yield return new WaitForSeconds((float)1.5f);
+        magnetGO.SetActiveRecursively(false);
+        yield return new WaitForSeconds((float)0.3f);
+        magnetGO.SetActiveRecursively(true);
+        yield return new WaitForSeconds((float)0.3f);
+        magnetGO.SetActiveRecursively(false);
+        yield return new WaitForSeconds((float)0.3f);
+        magnetGO.SetActiveRecursively(true);
+        yield return new WaitForSeconds((float)0.3f);
+        magnetGO.SetActiveRecursively(false);
+        yield return new WaitForSeconds((float)0.3f);
+        magnetGO.SetActiveRecursively(true);
+        yield return new WaitForSeconds((float)2);
+        magnetGO.SetActiveRecursively(false);
+        yield return new WaitForSeconds((float)1.5f);
+        doGUIimg1 = false;
+    }
+    
+    public virtual void Main()
+    {
+    }
+}
