@@ -9,15 +9,22 @@ using UnityEngine;
 public class Level8Tutorial : MonoBehaviour
 {
     public GameObject magnetGO;
-    /// <summary>
-    /// Nothing in this class reads magnetBool, so a MagnetTut trigger does not replay the hint.
-    /// </summary>
     public bool magnetBool;
     private bool doGUIimg1;
     public Texture magnetBoolText;
     public virtual void Start()
     {
         StartCoroutine(startmagnetBoolCO());
+    }
+    
+    public virtual void Update()
+    {
+        // A MagnetTut trigger replays the hint; the flag is cleared so one trigger gives one run.
+        if (magnetBool)
+        {
+            StartCoroutine(startmagnetBoolCO());
+            magnetBool = false;
+        }
     }
     
     public virtual void OnGUI()
