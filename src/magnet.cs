@@ -29,7 +29,7 @@ private Vector3 rotToVec;
  
  
   public void Start(){
-		tempStartPos = transform.localPosition.x;
+		tempStartPos = transform.parent.transform.localPosition.x;
 		sliderVal = 0;
 		Vector3 startPos = transform.parent.transform.localPosition;
 		// Slider units move the parent a fifth of a unit along x from its start.

@@ -116,6 +116,9 @@ public class tesla : sliderparent
         {
             // The control strip is the left 100 pixels at full screen height.
             rct = new UnityEngine.Rect((float) 0, (float) 0, (float) 100, (float) UnityEngine.Screen.height);
+            v = UnityEngine.Input.mousePosition;
+            // Mouse y is bottom-up; the strip's rect is top-down, so it is flipped to match.
+            v.y = UnityEngine.Screen.height - v.y;
 
             if (rct.Contains(v) && UnityEngine.Input.GetMouseButton(0))
             {
