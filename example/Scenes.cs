@@ -62,6 +62,7 @@ public static class Scenes
         Camera();
         var menu = Obj("Menu", 0, 0, typeof(AudioSource)).AddComponent<MainMenuScript>();
         menu.tutObj = Obj("tutObj", 0, 0, typeof(Renderer));
+        menu.tutObj.active = false;
         menu.goldStarTexture = Art("goldStar");
         menu.goldStarBackgroundTexture = Art("starBackground");
         menu.startScreenTexture = Art("startScreen");
