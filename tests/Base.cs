@@ -6,9 +6,12 @@ using Xunit;
 // The engine is static, so the tests run one at a time, each on a fresh engine.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Base
+public abstract class Base : IDisposable
 {
     protected Base() => Engine.Reset();
+
+    // No script threw along the way (the engine logs it and goes on, as Unity does).
+    public void Dispose() => Assert.Empty(Engine.errors);
 
     // Builds a scene as scene 0 and loads it, as Unity loads a level: Awake after the build.
     protected static void Scene(Action build)
