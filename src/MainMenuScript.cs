@@ -214,9 +214,9 @@ using UnityEngine;
 		scrollViewVector  = GUI.BeginScrollView(new Rect (0,10,258,340),scrollViewVector, new Rect(0, 10, 258,highScoreHight));
 		if(Input.touchCount>=1)
 			scrollViewVector.y+=Input.GetTouch(0).deltaPosition.y;
-		// Levels 0 to 29 are checked. Gaps are skipped but keep their row, because the y position
+		// Levels 1 to 30 are checked. Gaps are skipped but keep their row, because the y position
 		// depends on x.
-		for(x=0; x<30;x++)
+		for(x=1; x<=30;x++)
 			if(PlayerPrefs.HasKey("RRFLevelName"+x)){
 				GUI.Label(new Rect(30,x*30+50,200,30),""+PlayerPrefs.GetString("RRFLevelName"+x));
 				GUI.Label(new Rect(150,x*30+50,200,30),""+PlayerPrefs.GetFloat("RRFHighscore"+x));
@@ -291,8 +291,10 @@ using UnityEngine;
 		GUI.EndScrollView();
 		if (Input.GetKeyDown(KeyCode.Escape))
         {
+			if(activeObject!=null){
 			activeObject.gameObject.renderer.material.color =  new Vector4(.8f,.8f,.8f,1); 
 			activeObject.gameObject.renderer.material.SetColor ("_Emission",  new Vector4(0,0,0,1));
+			}
             doWindow = 0;
             doRayTrace=true;
         }

@@ -16,7 +16,7 @@ public class menuCrusher : MonoBehaviour
 	public float DownHold = 1.3f;
 	public float UpSpeed = 2;
 	public float DropSpeed = 0.15f;
-	int cursherMode = 1;
+	int cursherMode = 2;
 	float startPos;
 	Vector3 pointA;
 	Vector3 pointB;

@@ -117,12 +117,14 @@ public class MenuTests : Base
     {
         PlayerPrefs.SetString("RRFLevelName2", "level2");
         PlayerPrefs.SetFloat("RRFHighscore2", 12.5f);
+        PlayerPrefs.SetString("RRFLevelName30", "level30");
         Menu();
         Click("Highscore");
         var name = Engine.drawn.Single(d => d.text == "level2").rect;
         var score = Engine.drawn.Single(d => d.text == "12.5").rect;
         Assert.Equal((384 + 30f, 209 + 10 + 2 * 30 + 50f), (name.x, name.y));
         Assert.Equal((name.x + 120, name.y), (score.x, score.y));
+        Assert.Equal(name.y + 28 * 30, Engine.drawn.Single(d => d.text == "level30").rect.y);
         Escape();
         Assert.Equal(0, MainMenuScript.doWindow);
     }
@@ -191,6 +193,13 @@ public class MenuTests : Base
             Assert.Equal(0, MainMenuScript.doWindow);
             Lit(window, 0.8f, 0);
         }
+        // Back from a level the Play window is open again, with no menu object lit.
+        Click("Play");
+        ClickOn("1");
+        Engine.Run(6.5f);
+        Assert.Equal(1, MainMenuScript.doWindow);
+        Escape();
+        Assert.Equal(0, MainMenuScript.doWindow);
     }
 
     class MasterHost : MonoBehaviour
@@ -229,6 +238,9 @@ public class MenuTests : Base
         Menu();
         var crusher = GameObject.Find("Crusher").transform;
         var robot = GameObject.FindWithTag("movingRob");
+        Engine.Run(2.5f);
+        Assert.Equal(3, robot.transform.position.x, 1);
+        Near(0, crusher.position.y);
         Click("Crusher");
         Engine.Run(0.2f);
         Near(-3, crusher.position.y);
@@ -238,10 +250,11 @@ public class MenuTests : Base
         var sparks = GameObject.Find("Sparks");
         Assert.Equal(-2.5, sparks.transform.position.y, 1);
         Click("Crusher");
-        Engine.Run(2.3f);
-        Near(0, crusher.position.y);
+        Engine.Run(1);
         Assert.Single(GameObject.FindGameObjectsWithTag("movingRob"));
         Engine.Run(1.3f);
+        Near(0, crusher.position.y);
+        Engine.Run(0.7f);
         Assert.True(sparks == null);
     }
 
@@ -252,8 +265,7 @@ public class MenuTests : Base
         var robot = GameObject.FindWithTag("movingRob");
         Engine.Run(0.5f);
         Assert.Equal(1.8, robot.transform.position.x, 1);
-        robot.transform.parent.position = new Vector3(4.9f, -3, 0);
-        Engine.Run(0.2f);
+        Engine.Run(5.4f);
         Assert.True(robot == null);
         Assert.Equal(1.5, GameObject.FindWithTag("movingRob").transform.position.x, 1);
     }
