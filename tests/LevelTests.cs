@@ -195,6 +195,12 @@ public class LevelTests : Base
         Engine.Run(0.04f);
         Assert.True(animation.IsPlaying("idle") && !animation.IsPlaying("birth"));
         robot.rigidbody.velocity = new Vector3(0, 0.5f, 0);
+        Engine.Run(1);
+        Assert.True(animation.IsPlaying("win"));
+        robot.rigidbody.velocity = new Vector3(0.05f, 0.05f, 0.05f);
+        Engine.Step();
+        // A second rise plays win again.
+        robot.rigidbody.velocity = new Vector3(0, 0.5f, 0);
         Engine.Step();
         Assert.True(animation.IsPlaying("win"));
         robot.rigidbody.velocity = new Vector3(0.05f, 0.05f, 0.05f);

@@ -167,11 +167,15 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState();
 
-        // Play and CrossFade stop the other states; a state that is playing is not rewound.
+        // Play and CrossFade stop the other states and rewind them; a state that goes on playing is not rewound.
         public void Play(string name)
         {
             foreach (var s in states)
+            {
                 s.Value.enabled = s.Key == name;
+                if (!s.Value.enabled)
+                    s.Value.time = 0;
+            }
         }
 
         public void CrossFade(string name, float fadeLength) => Play(name);
