@@ -52,6 +52,7 @@ namespace UnityEngine
         static readonly GUISkin fallback = new GUISkin();
         static GUISkin current;
         static readonly Stack<(Vector2, Rect)> stack = new Stack<(Vector2, Rect)>();
+        static readonly List<(Drawn, int, WindowFunction)> windows = new List<(Drawn, int, WindowFunction)>();
         static Vector2 origin;
         static Rect clip;
         static int controls;
@@ -139,13 +140,30 @@ namespace UnityEngine
             return value;
         }
 
+        // As in Unity, the window's function is not called where the window is declared: here it
+        // runs once the OnGUI that declared it has returned.
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
-            var d = Record("Window", clientRect, text);
-            Push(d.rect, new Vector2(d.rect.x, d.rect.y));
-            func(id);
-            Pop();
+            windows.Add((Record("Window", clientRect, text), id, func));
             return clientRect;
+        }
+
+        internal static void EndWindows()
+        {
+            foreach (var (d, id, func) in windows.ToArray())
+            {
+                Push(d.rect, new Vector2(d.rect.x, d.rect.y));
+                try
+                {
+                    func(id);
+                }
+                catch (System.Exception e)
+                {
+                    Engine.Log(e);
+                }
+                Pop();
+            }
+            windows.Clear();
         }
 
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
