@@ -81,9 +81,10 @@ using UnityEngine;
         windowRect4 = new Rect(Screen.width - 300, Screen.height / 2 - 128, 258, 329);
 		windowRect5 = new Rect(Screen.width / 2 - 128, Screen.height / 2 - 128, 240, 160);
 		// Clicks inside the high-score window rect do not raycast, so scrolling the list does not
-		// pick scene objects. v is set in OnGUI with y flipped to GUI space, so this test uses the
-		// position from the previous GUI pass.
-		if(!windowRect2.Contains(v) && Input.GetMouseButtonDown(0) && GUIUtility.hotControl==0 && Input.GetMouseButtonDown(0))
+		// pick scene objects, and no click raycasts while a window is open (doRayTrace), so a miss
+		// does not close it before its buttons see the click. v is set in OnGUI with y flipped to
+		// GUI space, so this test uses the position from the previous GUI pass.
+		if(!windowRect2.Contains(v) && Input.GetMouseButtonDown(0) && GUIUtility.hotControl==0 && Input.GetMouseButtonDown(0) && doRayTrace)
 		{
 		ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 		if(Physics.Raycast (ray, out hit, 200,myLayerMask)){
@@ -122,8 +123,8 @@ using UnityEngine;
 				activeObject.gameObject.renderer.material.color =  new Vector4(.8f,.8f,.8f,1); 
 				activeObject.gameObject.renderer.material.SetColor ("_Emission",  new Vector4(0,0,0,1));
 			}
-			// A click that hits nothing on myLayerMask closes any open window and clears the
-			// highlight.
+			// A click that hits nothing on myLayerMask clears the highlight. No window is open
+			// here, because a click raycasts only while doRayTrace is set.
 			doWindow=0;
 			activeObject=null;
 			}
@@ -360,6 +361,7 @@ using UnityEngine;
             if (GUI.Button(new Rect(120, 50, 90, 30), "No"))
             {
                 doWindow = 0;
+                doRayTrace=true;
             }
         }
         else if (doResetForSure == true)

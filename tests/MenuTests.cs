@@ -68,14 +68,23 @@ public class MenuTests : Base
         Click("Play");
         Assert.Equal(1, MainMenuScript.doWindow);
         Lit("Play", 0.9f, 0.2f);
+        // While a window is open, clicks beside it pick nothing and leave it open.
+        Click("Settings");
+        Engine.Click(900, 100);
+        Assert.Equal(1, MainMenuScript.doWindow);
+        Lit("Play", 0.9f, 0.2f);
+        ClickOn("Back");
         Click("Settings");
         Assert.Equal(3, MainMenuScript.doWindow);
         Lit("Play", 0.8f, 0);
+        // No in the reset window leaves Settings lit, until a click that hits nothing.
+        ClickOn("Reset progress");
+        ClickOn("No");
+        Engine.Click(900, 100);
+        Lit("Settings", 0.8f, 0);
         Click("Highscore");
         Assert.Equal(2, MainMenuScript.doWindow);
-        Engine.Click(900, 100);
-        Assert.Equal(0, MainMenuScript.doWindow);
-        Lit("Highscore", 0.8f, 0);
+        Escape();
         Click("HowToPlay");
         Assert.Equal(4, MainMenuScript.doWindow);
         Lit("HowToPlay", 0.9f, 0.2f);
@@ -307,6 +316,7 @@ public class MenuTests : Base
         Assert.InRange(best, 5.5f, 6.5f);
         Click("Play");
         Assert.Equal(1, Count("goldStar"));
+        Escape();
         Click("Highscore");
         Assert.True(Drawn("level1") && Drawn("" + best));
         PlayerPrefs.SetFloat("RRFHighscore1", 1);
