@@ -10,6 +10,7 @@ public class crushermovement : MonoBehaviour
 	public float UpSpeed = 2;
 	public float DropSpeed = 0.15f;
 	int cursherMode = 1;
+	int movedMode = -1;
 	float startPos;
 	Vector3 pointA;
 	Vector3 pointB;
@@ -40,15 +41,17 @@ public class crushermovement : MonoBehaviour
 
 	public void Update()
 	{
-		// Modes 2 and 3 are the holds, so no move is started.
-		if (cursherMode == 0)
+		// Modes 2 and 3 are the holds, so no move is started. Modes 0 and 1 start their move once,
+		// in the first frame of the mode.
+		if (cursherMode == 0 && movedMode != 0)
 		{
 			StartCoroutine(MoveObject(transform, pointB, pointA, DropSpeed));
 		}
-		else if (cursherMode == 1)
+		else if (cursherMode == 1 && movedMode != 1)
 		{
 			StartCoroutine(MoveObject(transform, pointA, pointB, UpSpeed));
 		}
+		movedMode = cursherMode;
 	}
 
 	/// <summary>

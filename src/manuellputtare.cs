@@ -9,6 +9,7 @@ public class manuellputtare : MonoBehaviour {
  public float DropSpeed = 0.25f;
  public float StartDelay;
  private int cursherMode = 2;
+ private int movedMode = -1;
  
  private float startPos;
  private Vector3 pointA;
@@ -17,11 +18,12 @@ public class manuellputtare : MonoBehaviour {
  private float rate; 
 
  /// <summary>
- /// As a coroutine, every stay event starts a new delayed crush, so several can overlap.
+ /// As a coroutine, every stay event waits 0.1 seconds, then starts a crush unless one is running.
  /// </summary>
  public IEnumerator OnTriggerStay (Collider other) {
   if(other.gameObject.tag == "Player"){
   yield return new WaitForSeconds(0.1f);
+  if(cursherMode == 2 || cursherMode == 3)
   StartCoroutine(doCrush());
    // Flings the player 1000 units per second along the parent's down axis.
    other.gameObject.rigidbody.velocity = transform.parent.rotation * Vector3.up * -1 * 1000;
@@ -37,18 +39,19 @@ public class manuellputtare : MonoBehaviour {
 }
 
  /// <summary>
- /// Each frame in modes 0 and 1 starts a new move coroutine, so many run together.
+ /// Modes 0 and 1 start their move coroutine once, in the first frame of the mode.
  /// </summary>
  public void Update () {
-   if(cursherMode == 0){
+   if(cursherMode == 0 && movedMode != 0){
    StartCoroutine(MoveObject(transform, pointA, pointB, DropSpeed));
-   } else if(cursherMode == 1) {
+   } else if(cursherMode == 1 && movedMode != 1) {
    StartCoroutine(MoveObject(transform, pointB, pointA, UpSpeed));
    }  else if(cursherMode == 2) {
    
    } else if (cursherMode == 3){
 		transform.localPosition = pointA;
    }
+   movedMode = cursherMode;
 }
  
  

@@ -17,6 +17,7 @@ public class menuCrusher : MonoBehaviour
 	public float UpSpeed = 2;
 	public float DropSpeed = 0.15f;
 	int cursherMode = 2;
+	int movedMode = -1;
 	float startPos;
 	Vector3 pointA;
 	Vector3 pointB;
@@ -61,7 +62,7 @@ public class menuCrusher : MonoBehaviour
 		StartCoroutine("doCrush");
 	}
 
-	public void FixedUpdate()
+	public void Update()
 	{
 		// Clicks count only while doClickEnabled is true, which doCrush clears until the crusher
 		// has risen again.
@@ -79,14 +80,16 @@ public class menuCrusher : MonoBehaviour
 				doCrushCO();
 			}
 		}
-		if (cursherMode == 0)
+		// Modes 0 and 1 start their move once, in the first frame of the mode.
+		if (cursherMode == 0 && movedMode != 0)
 		{
 			StartCoroutine(MoveObject(transform, pointB, pointA, DropSpeed));
 		}
-		else if (cursherMode == 1)
+		else if (cursherMode == 1 && movedMode != 1)
 		{
 			StartCoroutine(MoveObject(transform, pointA, pointB, UpSpeed));
 		}
+		movedMode = cursherMode;
 	}
 
 	/// <summary>

@@ -9,6 +9,7 @@ public class puttare : MonoBehaviour {
  public float DropSpeed = 0.25f;
  public float StartDelay;
  private int cursherMode = 1;
+ private int movedMode = -1;
  
  private float startPos;
  private Vector3 pointA;
@@ -42,16 +43,17 @@ public void doCrushCO () {
 	StartCoroutine("doCrush");
 	}
  public void Update () {
-   // New move coroutines start every frame in modes 0 and 1 and overlap.
-   if(cursherMode == 0){
+   // Modes 0 and 1 start their move coroutine once, in the first frame of the mode.
+   if(cursherMode == 0 && movedMode != 0){
    StartCoroutine(MoveObject(transform, pointB, pointA, DropSpeed));
-   } else if(cursherMode == 1) {
+   } else if(cursherMode == 1 && movedMode != 1) {
    StartCoroutine(MoveObject(transform, pointA, pointB, UpSpeed));
    }  else if(cursherMode == 2) {
    
    } else if (cursherMode == 3){
    
 	}
+   movedMode = cursherMode;
 }
  
  /// <summary>

@@ -115,9 +115,12 @@ public class LevelTests : Base
         Assert.Equal(Vector3.zero, player.rigidbody.velocity);
         Engine.Run(0.04f);
         Near(new Vector3(1000, 0, 0), player.rigidbody.velocity);
-        Engine.Run(0.3f);
+        Engine.Run(0.26f);
         Near(3, plate.position.x);
-        Engine.Run(2.5f);
+        // It rises at once, 1.5 units a second.
+        Engine.Run(0.1f);
+        Near(2.85f, plate.position.x);
+        Engine.Run(2.44f);
         Near(0, plate.position.x);
     }
 

@@ -257,7 +257,7 @@ public class MenuTests : Base
         Assert.True(robot == null);
         Assert.Null(GameObject.Find("Robot"));
         var sparks = GameObject.Find("Sparks");
-        Assert.Equal(-2.5, sparks.transform.position.y, 1);
+        Assert.Equal(-1.5, sparks.transform.position.y, 1);
         Click("Crusher");
         Engine.Run(1);
         Assert.Single(GameObject.FindGameObjectsWithTag("movingRob"));
