@@ -154,9 +154,10 @@ public class tesla : sliderparent
                     alpha2.a = num2;
                     UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alpha2;
                 }
+                // No fade-out while the player is lifted, so the fade-in above shows the bubble.
                 num3 = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color.a,
                     (float) 0,
-                    UnityEngine.Time.deltaTime*4);
+                    movePlayer ? 0 : UnityEngine.Time.deltaTime*4);
                 alpha3 = UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color;
                 alpha3.a = num3;
                 UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alpha3;

@@ -132,7 +132,7 @@ public class SliderTests : Base
         Near(new Vector3(0.25f, 2, 0), player.transform.position);
         Assert.True(lift.transform.parent.audio.isPlaying);
         var bubble = lift.bubbleGO.renderer.material;
-        Assert.True(bubble.color.a > 0.1f);
+        Assert.True(bubble.color.a > 0.6f);
         Near(player.transform.Find("LightTarget").position, lift.bubbleGO.transform.position);
         Engine.Release();
         Engine.Run(1);
