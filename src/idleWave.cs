@@ -71,8 +71,8 @@ public IEnumerator DoWaveAnimation(){
      animation.CrossFade("wave", 0.2f);
 
      curTime = 0;
-     // Waits for the default clip's length, which need not be the wave clip.
-     yield return new WaitForSeconds(animation.clip.length);
+     // Waits for the wave clip's length.
+     yield return new WaitForSeconds(animation["wave"].length);
     doWaveBool = false;
    
 }

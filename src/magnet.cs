@@ -77,6 +77,12 @@ private Vector3 rotToVec;
 				laserEnabled3.gameObject.SetActiveRecursively (true);
 				laserEnabled4.gameObject.SetActiveRecursively (true);
 				laserEnabled5.gameObject.SetActiveRecursively (true);
+			} else {
+				laserEnabled1.gameObject.SetActiveRecursively (false);
+				laserEnabled2.gameObject.SetActiveRecursively (false);
+				laserEnabled3.gameObject.SetActiveRecursively (false);
+				laserEnabled4.gameObject.SetActiveRecursively (false);
+				laserEnabled5.gameObject.SetActiveRecursively (false);
 			}
 		} else {
 			// Releasing or leaving the strip turns the lasers off every physics step.

@@ -70,8 +70,8 @@ public class menuWave : MonoBehaviour
 		doMovingWaveBool = true;
 		animation.CrossFade("wave", 0.2f);
 		curTime = 0;
-		// Waits the length of the default clip, not the "wave" clip.
-		yield return new WaitForSeconds(animation.clip.length);
+		// Waits the length of the "wave" clip.
+		yield return new WaitForSeconds(animation["wave"].length);
 		doMovingWaveBool = false;
 	}
 
@@ -83,7 +83,7 @@ public class menuWave : MonoBehaviour
 		doWaveBool = true;
 		animation.CrossFade("wave", 0.2f);
 		curTime = 0;
-		yield return new WaitForSeconds(animation.clip.length);
+		yield return new WaitForSeconds(animation["wave"].length);
 		doWaveBool = false;
 	}
 

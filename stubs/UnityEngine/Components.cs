@@ -153,7 +153,7 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public float time, speed = 1;
+        public float time, speed = 1, length;
         public bool enabled;
     }
 
@@ -165,7 +165,7 @@ namespace UnityEngine
 
         public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
 
-        public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState();
+        public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState { length = clip.length };
 
         // Play and CrossFade stop the other states and rewind them; a state that goes on playing is not rewound.
         public void Play(string name)
@@ -191,7 +191,7 @@ namespace UnityEngine
         internal override Component Clone()
         {
             var copy = (Animation)base.Clone();
-            copy.states = states.ToDictionary(s => s.Key, s => new AnimationState { time = s.Value.time, speed = s.Value.speed, enabled = s.Value.enabled });
+            copy.states = states.ToDictionary(s => s.Key, s => new AnimationState { time = s.Value.time, speed = s.Value.speed, length = s.Value.length, enabled = s.Value.enabled });
             return copy;
         }
     }
