@@ -12,7 +12,7 @@ public class FanTut : MonoBehaviour
     {
         // Only "Player" counts. introTextGO must carry a Level6Tutorial, or this throws.
         if (other.gameObject.tag == "Player")
-            (((Level6Tutorial)(introTextGO.GetComponent(typeof(Level6Tutorial)))) as Level6Tutorial).fanBool = true;
+            ((Level6Tutorial)introTextGO.GetComponent(typeof(Level6Tutorial))).fanBool = true;
     }
     
     public virtual void Start()

@@ -12,7 +12,7 @@ public class FlipTut : MonoBehaviour
     {
         // Only "Player" counts. introTextGO must carry a Level4Tutorial, or this throws.
         if (other.gameObject.tag == "Player")
-            (((Level4Tutorial)(introTextGO.GetComponent(typeof(Level4Tutorial)))) as Level4Tutorial).flipBool = true;
+            ((Level4Tutorial)introTextGO.GetComponent(typeof(Level4Tutorial))).flipBool = true;
     }
     
     public virtual void Start()

@@ -29,7 +29,7 @@ public class Level4Tutorial : MonoBehaviour
     public virtual void OnGUI()
     {
         if (doGUIimg1)
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), flipBoolText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), flipBoolText, ScaleMode.StretchToFill, true, 0);
     }
     
     /// <summary>
@@ -39,23 +39,23 @@ public class Level4Tutorial : MonoBehaviour
     public virtual System.Collections.IEnumerator startflipBoolCO()
     {
         doGUIimg1 = true;
-        yield return new WaitForSeconds((float)0.5f);
+        yield return new WaitForSeconds(0.5f);
         flipGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         flipGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         flipGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         flipGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         flipGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         flipGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         flipGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         flipGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         doGUIimg1 = false;
     }
     

@@ -30,7 +30,7 @@ public class Level6Tutorial : MonoBehaviour
     public virtual void OnGUI()
     {
         if (doGUIimg1)
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), fanBoolText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), fanBoolText, ScaleMode.StretchToFill, true, 0);
     }
     
     /// <summary>
@@ -39,23 +39,23 @@ public class Level6Tutorial : MonoBehaviour
     public virtual System.Collections.IEnumerator startfanBoolCO()
     {
         doGUIimg1 = true;
-        yield return new WaitForSeconds((float)0.5f);
+        yield return new WaitForSeconds(0.5f);
         fanGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         fanGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         fanGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         fanGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         fanGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         fanGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         fanGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         fanGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         doGUIimg1 = false;
     }
     

@@ -12,7 +12,7 @@ public class MagnetTut : MonoBehaviour
     {
         // Only "Player" counts. introTextGO must carry a Level8Tutorial, or this throws.
         if (other.gameObject.tag == "Player")
-            (((Level8Tutorial)(introTextGO.GetComponent(typeof(Level8Tutorial)))) as Level8Tutorial).magnetBool = true;
+            ((Level8Tutorial)introTextGO.GetComponent(typeof(Level8Tutorial))).magnetBool = true;
     }
     
     public virtual void Start()

@@ -65,10 +65,10 @@ public class level1Tutorial : MonoBehaviour
     public virtual void OnGUI()
     {
         if (doGUIimg1)
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), introStoryText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), introStoryText, ScaleMode.StretchToFill, true, 0);
         if (doGUIimg2)
         {
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), goodStoryText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), goodStoryText, ScaleMode.StretchToFill, true, 0);
             doGUIimg1 = false;
             // While the good banner shows, this hides both blink targets and their "arrow"
             // children every GUI pass and clears the intro banner. If the intro coroutine is still
@@ -81,11 +81,11 @@ public class level1Tutorial : MonoBehaviour
             sliderGO.transform.Find("arrow").transform.renderer.enabled = false;
         }
         if (doGUIimg3)
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), newBeltStoryText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), newBeltStoryText, ScaleMode.StretchToFill, true, 0);
         if (doGUIimg4)
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), crusherBoolText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), crusherBoolText, ScaleMode.StretchToFill, true, 0);
         if (doGUIimg5)
-            GUI.DrawTexture(new Rect((float)50, (float)5, (float)633, (float)68), endingBoolText, ScaleMode.StretchToFill, true, 0);
+            GUI.DrawTexture(new Rect(50, 5, 633, 68), endingBoolText, ScaleMode.StretchToFill, true, 0);
     }
     
     /// <summary>
@@ -94,71 +94,71 @@ public class level1Tutorial : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator startCOSlider()
     {
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         doGUIimg1 = true;
-        yield return new WaitForSeconds((float)1.9f);
+        yield return new WaitForSeconds(1.9f);
         beltGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         beltGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         beltGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         beltGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         beltGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         beltGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         beltGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         beltGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         sliderGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         sliderGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         sliderGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         sliderGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         sliderGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         sliderGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)0.3f);
+        yield return new WaitForSeconds(0.3f);
         sliderGO.SetActiveRecursively(true);
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         sliderGO.SetActiveRecursively(false);
-        yield return new WaitForSeconds((float)1.5f);
+        yield return new WaitForSeconds(1.5f);
         doGUIimg1 = false;
     }
     
     public virtual System.Collections.IEnumerator startGoodCO()
     {
         doGUIimg2 = true;
-        yield return new WaitForSeconds((float)3);
+        yield return new WaitForSeconds(3);
         doGUIimg2 = false;
     }
     
     public virtual System.Collections.IEnumerator startnewBeltBoolCO()
     {
         doGUIimg3 = true;
-        yield return new WaitForSeconds((float)2.5f);
+        yield return new WaitForSeconds(2.5f);
         // The two waits add up to 6 s on screen, twice as long as the good banner.
-        yield return new WaitForSeconds((float)3.5f);
+        yield return new WaitForSeconds(3.5f);
         doGUIimg3 = false;
     }
     
     public virtual System.Collections.IEnumerator startcrusherBoolCO()
     {
         doGUIimg4 = true;
-        yield return new WaitForSeconds((float)2.5f);
+        yield return new WaitForSeconds(2.5f);
         doGUIimg4 = false;
     }
     
     public virtual System.Collections.IEnumerator startendingBoolCO()
     {
         doGUIimg5 = true;
-        yield return new WaitForSeconds((float)2.5f);
+        yield return new WaitForSeconds(2.5f);
         doGUIimg5 = false;
     }
     

@@ -25,7 +25,7 @@ public class menuCrusher : MonoBehaviour
 	float rate;
 	bool doClickEnabled = true;
 	RaycastHit hit;
-	object ray;
+	Ray ray;
 	[HideInInspector]
 	public LayerMask myLayerMask;
 
@@ -71,7 +71,7 @@ public class menuCrusher : MonoBehaviour
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// Only a ray hit on this object within 200 units, filtered by myLayerMask, triggers a
 			// drop.
-			if (Physics.Raycast(((Ray)ray), out hit, (float)200, myLayerMask) && hit.collider.gameObject == gameObject)
+			if (Physics.Raycast(ray, out hit, 200, myLayerMask) && hit.collider.gameObject == gameObject)
 			{
 				// Stops any running sequence and moves so the new drop starts from a fresh
 				// sequence.

@@ -10,7 +10,7 @@ public class menuWave : MonoBehaviour
 	bool doMovingWaveBool;
 	bool doStartAnim = true;
 	RaycastHit hit;
-	object ray;
+	Ray ray;
 	[HideInInspector]
 	public LayerMask myLayerMask;
 	float waveTimer;
@@ -28,7 +28,7 @@ public class menuWave : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast(((Ray)ray), out hit, (float)200, myLayerMask) && hit.collider.gameObject == gameObject)
+			if (Physics.Raycast(ray, out hit, 200, myLayerMask) && hit.collider.gameObject == gameObject)
 				doMovingWaveBool = true;
 		}
 		if (doMovingWaveBool)

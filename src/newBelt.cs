@@ -13,7 +13,7 @@ public class newBelt : MonoBehaviour
         // Only a collider tagged "Player" counts. Any re-entry sets the flag again and replays the
         // banner.
         if (other.gameObject.tag == "Player")
-            (((level1Tutorial)(introTextGO.GetComponent(typeof(level1Tutorial)))) as level1Tutorial).newBeltBool = true;
+            ((level1Tutorial)introTextGO.GetComponent(typeof(level1Tutorial))).newBeltBool = true;
     }
     
     public virtual void Start()
