@@ -34,7 +34,7 @@ public class tesla : sliderparent
     {
         if (other.gameObject.tag == "Player")
         {
-            gameObject.transform.parent.audio.Play();
+            transform.parent.audio.Play();
             movePlayer = true;
             // sliderVal 15 makes the sideways factor (15 - sliderVal) zero, so entry starts with
             // no horizontal push.
@@ -59,63 +59,43 @@ public class tesla : sliderparent
         // below.
         for (; x < HowManyTeslas; x++)
         {
-            teslaInstans = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(teslaPrefab, gameObject.transform.parent.gameObject.transform.position, gameObject.transform.parent.gameObject.transform.rotation);
-            teslaInstans.gameObject.transform.parent = gameObject.transform.parent.gameObject.transform;
-            teslaInstans.gameObject.transform.rotation = gameObject.transform.parent.gameObject.transform.rotation;
+            teslaInstans = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(teslaPrefab, transform.parent.position, transform.parent.rotation);
+            teslaInstans.transform.parent = transform.parent;
+            teslaInstans.transform.rotation = transform.parent.rotation;
             // Segments sit 2.5 units apart on local Y, starting at 2.5: with 3 they are at 2.5, 5
             // and 7.5.
-            teslaInstans.transform.localPosition = new UnityEngine.Vector3((float) 0, (x + 1) * 2.5f, (float) 0);
+            teslaInstans.transform.localPosition = new UnityEngine.Vector3(0, (x + 1) * 2.5f, 0);
         }
 
-        UnityEngine.GameObject go;
-        float num1;
-        float num2;
-        float num3;
-        float num4;
         // With 3 segments this trigger gets size.x 10 and center.x 4.2, and the parent collider
         // gets size.y 12.5 and center.y 4.2.
-        num1 = (x + 1) * 2.5f;
         // Vector3 is a struct, so size is copied, edited and written back; editing the copy alone
         // leaves the collider unchanged.
-        UnityEngine.Vector3 rvalue1 = ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).size;
-        rvalue1.x = num1;
-        ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).size = rvalue1;
-        num2 = x * 1.4f;
-        UnityEngine.Vector3 rvalue2 = ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).center;
-        rvalue2.x = num2;
-        ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).center = rvalue2;
-        num3 = (x + 2) * 2.5f;
-        UnityEngine.Vector3 rvalue3 = ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).size;
-        rvalue3.y = num3;
-        ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).size = rvalue3;
-        num4 = x * 1.4f;
-        UnityEngine.Vector3 rvalue4 = ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).center;
-        rvalue4.y = num4;
-        ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).center = rvalue4;
+        UnityEngine.Vector3 size = ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).size;
+        size.x = (x + 1) * 2.5f;
+        ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).size = size;
+        UnityEngine.Vector3 center = ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).center;
+        center.x = x * 1.4f;
+        ((UnityEngine.BoxCollider) transform.GetComponent(typeof(UnityEngine.BoxCollider))).center = center;
+        UnityEngine.Vector3 parentSize = ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).size;
+        parentSize.y = (x + 2) * 2.5f;
+        ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).size = parentSize;
+        UnityEngine.Vector3 parentCenter = ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).center;
+        parentCenter.y = x * 1.4f;
+        ((UnityEngine.BoxCollider) transform.parent.GetComponent(typeof(UnityEngine.BoxCollider))).center = parentCenter;
         // The end cap sits one step past the last segment, at 10 for 3 segments.
-        go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(teslaEnd, gameObject.transform.parent.gameObject.transform.position, gameObject.transform.parent.gameObject.transform.rotation);
-        go.gameObject.transform.parent = gameObject.transform.parent.gameObject.transform;
-        go.transform.localPosition = new UnityEngine.Vector3((float) 0, (x + 1)*2.5f, (float) 0);
-        go.gameObject.transform.rotation = gameObject.transform.parent.gameObject.transform.rotation;
+        UnityEngine.GameObject go = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(teslaEnd, transform.parent.position, transform.parent.rotation);
+        go.transform.parent = transform.parent;
+        go.transform.localPosition = new UnityEngine.Vector3(0, (x + 1)*2.5f, 0);
+        go.transform.rotation = transform.parent.rotation;
     }
 
     public virtual void FixedUpdate()
     {
-        float num1;
-        UnityEngine.Color alpha1;
-        float num2;
-        UnityEngine.Color alpha2;
-        float num3;
-        UnityEngine.Color alpha3;
-        float num4;
-        UnityEngine.Color alpha4;
-        float num5;
-        UnityEngine.Color alphaP5;
-
         if (activeObject)
         {
             // The control strip is the left 100 pixels at full screen height.
-            rct = new UnityEngine.Rect((float) 0, (float) 0, (float) 100, (float) UnityEngine.Screen.height);
+            rct = new UnityEngine.Rect(0, 0, 100, UnityEngine.Screen.height);
             v = UnityEngine.Input.mousePosition;
             // Mouse y is bottom-up; the strip's rect is top-down, so it is flipped to match.
             v.y = UnityEngine.Screen.height - v.y;
@@ -124,7 +104,7 @@ public class tesla : sliderparent
             {
                 if (movePlayer)
                 {
-                    if (gameObject.transform.parent.audio.isPlaying != true) gameObject.transform.parent.audio.Play();
+                    if (!transform.parent.audio.isPlaying) transform.parent.audio.Play();
                     // The push runs along the parent's right axis and scales with 15 - sliderVal:
                     // at sliderVal 10 each step moves 0.025 units.
                     player.transform.localPosition = player.transform.localPosition + 0.005f *
@@ -135,57 +115,51 @@ public class tesla : sliderparent
                     // Fades the bubble toward opaque at rate deltaTime; the fade-outs use four
                     // times that rate. An active object named powerBubble with a renderer must
                     // exist, or this throws.
-                    num1 =
-                        UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color.a,
-                            (float) 1,
-                            UnityEngine.Time.deltaTime);
-                    alpha1 = UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color;
-                    alpha1.a = num1;
-                    UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alpha1;
+                    UnityEngine.Color alpha1 = UnityEngine.GameObject.Find("powerBubble").renderer.material.color;
+                    alpha1.a = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").renderer.material.color.a,
+                        1,
+                        UnityEngine.Time.deltaTime);
+                    UnityEngine.GameObject.Find("powerBubble").renderer.material.color = alpha1;
                     // Clears the rigidbody velocity so it does not add to the scripted move.
                     player.rigidbody.velocity = UnityEngine.Vector3.zero;
                 }
                 else
                 {
-                    num2 = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color.a,
-                        (float) 0,
+                    UnityEngine.Color alpha2 = UnityEngine.GameObject.Find("powerBubble").renderer.material.color;
+                    alpha2.a = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").renderer.material.color.a,
+                        0,
                         UnityEngine.Time.deltaTime*4);
-                    alpha2 = UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color;
-                    alpha2.a = num2;
-                    UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alpha2;
+                    UnityEngine.GameObject.Find("powerBubble").renderer.material.color = alpha2;
                 }
                 // No fade-out while the player is lifted, so the fade-in above shows the bubble.
-                num3 = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color.a,
-                    (float) 0,
+                UnityEngine.Color alpha3 = UnityEngine.GameObject.Find("powerBubble").renderer.material.color;
+                alpha3.a = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").renderer.material.color.a,
+                    0,
                     movePlayer ? 0 : UnityEngine.Time.deltaTime*4);
-                alpha3 = UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color;
-                alpha3.a = num3;
-                UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alpha3;
+                UnityEngine.GameObject.Find("powerBubble").renderer.material.color = alpha3;
                 // Keeps the bubble on the player's light target while the control is held.
-                bubbleGO.transform.position = playerLightTarget.gameObject.transform.position;
+                bubbleGO.transform.position = playerLightTarget.transform.position;
             }
             else
             {
                 // Leaving the strip or releasing the button stops the lift sound and fades the
                 // bubble.
-                gameObject.transform.parent.audio.Stop();
-                num4 = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color.a,
-                    (float) 0,
+                transform.parent.audio.Stop();
+                UnityEngine.Color alpha4 = UnityEngine.GameObject.Find("powerBubble").renderer.material.color;
+                alpha4.a = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").renderer.material.color.a,
+                    0,
                     UnityEngine.Time.deltaTime*4);
-                alpha4 = UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color;
-                alpha4.a = num4;
-                UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alpha4;
+                UnityEngine.GameObject.Find("powerBubble").renderer.material.color = alpha4;
             }
         }
         else
         {
             // An inactive lift still fades the bubble out.
-            num5 = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color.a,
-                (float) 0,
+            UnityEngine.Color alpha5 = UnityEngine.GameObject.Find("powerBubble").renderer.material.color;
+            alpha5.a = UnityEngine.Mathf.Lerp(UnityEngine.GameObject.Find("powerBubble").renderer.material.color.a,
+                0,
                 UnityEngine.Time.deltaTime*4);
-            alphaP5 = UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color;
-            alphaP5.a = num5;
-            UnityEngine.GameObject.Find("powerBubble").gameObject.renderer.material.color = alphaP5;
+            UnityEngine.GameObject.Find("powerBubble").renderer.material.color = alpha5;
         }
     }
 }
