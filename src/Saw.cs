@@ -48,7 +48,7 @@ public class Saw : MonoBehaviour
 			dist = Vector3.Distance(waypoint[x].transform.position, transform.position);
 			transform.LookAt(waypoint[x]);
 			transform.Translate(Vector3.forward * Time.deltaTime);
-			if (!(dist >= 0.01f))
+			if (dist < 0.01f)
 				x++;
 		}
 	}

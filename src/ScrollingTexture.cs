@@ -18,8 +18,8 @@ public class ScrollingTexture : MonoBehaviour
 		uvOffset += uvAnimationRate * Time.deltaTime;
 		renderer.material.SetTextureOffset("_MainTex", -uvOffset);
 		// The offset resets to 0 once x or y goes past 1.
-		if (uvOffset.x > 1 || !(uvOffset.y <= 1))
-			uvOffset = new Vector2(0, 0);
+		if (uvOffset.x > 1 || uvOffset.y > 1)
+			uvOffset = Vector2.zero;
 	}
 
 	public void Main()

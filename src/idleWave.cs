@@ -20,7 +20,7 @@ private bool doWaveBool = false;
         animation.Play("birth");
  } else if(doWaveBool == false){
  
-    if(transform.rigidbody.velocity == new Vector3(0, 0, 0)){
+    if(transform.rigidbody.velocity == Vector3.zero){
     
     } else {
 		// Any velocity component below 0.1 counts as standing still and resets the wave timer,

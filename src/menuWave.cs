@@ -36,17 +36,17 @@ public class menuWave : MonoBehaviour
 		// Idle behaviour runs only for robots tagged "staticRob" that are not already waving.
 		if (gameObject.tag == "staticRob" && !doWaveBool && !doMovingWaveBool)
 		{
-			if (transform.rigidbody.velocity == new Vector3(0, 0, 0))
+			if (transform.rigidbody.velocity == Vector3.zero)
 			{
 			}
-			else if (!(transform.rigidbody.velocity.x >= 0.1f))
-				if (!(transform.rigidbody.velocity.y >= 0.1f))
-					if (!(transform.rigidbody.velocity.z >= 0.1f))
+			else if (transform.rigidbody.velocity.x < 0.1f)
+				if (transform.rigidbody.velocity.y < 0.1f)
+					if (transform.rigidbody.velocity.z < 0.1f)
 						curTime = 0;
 			// While rising faster than 0.2, "win" is frozen once past 0.8 seconds; otherwise it is
 			// blended in.
-			if (!(transform.rigidbody.velocity.y <= 0.2f))
-				if (!(animation["win"].time <= 0.8f))
+			if (transform.rigidbody.velocity.y > 0.2f)
+				if (animation["win"].time > 0.8f)
 					animation["win"].speed = 0;
 				else
 					transform.animation.Blend("win", 2, 0);
@@ -58,7 +58,7 @@ public class menuWave : MonoBehaviour
 					animation["win"].speed = 1;
 			}
 			// curTime counts seconds toward waveTimer, and the wave resets it to 0.
-			if (!(curTime >= waveTimer))
+			if (curTime < waveTimer)
 				curTime += 1 * Time.deltaTime;
 			else
 				StartCoroutine(DoWaveAnimation());

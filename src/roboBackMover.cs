@@ -24,8 +24,7 @@ public class roboBackMover : UnityEngine.MonoBehaviour
             // it.
             transform.Translate(UnityEngine.Vector3.forward * UnityEngine.Time.deltaTime * 0.3f);
             // The index advances only within 0.01 units, measured before this step's move.
-            if (dist >= 0.01f) { }
-            else x++;
+            if (dist < 0.01f) x++;
         }
     }
 
