@@ -33,10 +33,10 @@ public void FixedUpdate () {
     	if(activeObject == true){
 
    		 // Maps the slider to a hinge target angle: slider 15 gives 0, slider 5 gives 30 degrees.
-   		 float KebabFlipIT = (15 - sliderVal) * 3;
+   		 float targetAngle = (15 - sliderVal) * 3;
    		 
    		    JointSpring spring = transform.parent.rigidbody.hingeJoint.spring;
-   		  spring.targetPosition = KebabFlipIT;
+   		  spring.targetPosition = targetAngle;
    		  transform.parent.rigidbody.hingeJoint.spring = spring;
    		  
    		 
