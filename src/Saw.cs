@@ -65,7 +65,7 @@ public class Saw : MonoBehaviour
 		GameObject cylinder = (GameObject)UnityEngine.Object.Instantiate(cylinderPrefab, position, Quaternion.identity);
 		cylinder.transform.up = offset;
 		cylinder.transform.localScale = scale;
-		(cylinder.gameObject.transform).renderer.material.SetTextureScale("_MainTex", new Vector2(1, cylinder.transform.localScale.y / 1.5f));
+		cylinder.renderer.material.SetTextureScale("_MainTex", new Vector2(1, cylinder.transform.localScale.y / 1.5f));
 	}
 
 	public void Main()

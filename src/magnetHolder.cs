@@ -11,11 +11,9 @@ public class magnetHolder : MonoBehaviour {
 
 
 	 public void OnTriggerStay (Collider other) {
-		bool doCollide = true;
-	
     	if(other.gameObject.tag == "Player"){
     		// While the magnet is active, the player is pinned to this holder's position.
-    		if(transform.parent.Find("collider").transform.gameObject.GetComponent<magnet>().magnetActive == doCollide){
+    		if(transform.parent.Find("collider").GetComponent<magnet>().magnetActive){
 				other.transform.position = transform.position;
 			}		
 				// Velocity is zeroed every frame in the trigger, whether or not the magnet is

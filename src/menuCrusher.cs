@@ -40,7 +40,7 @@ public class menuCrusher : MonoBehaviour
 			// Sparks appear half a unit above the crusher's pivot.
 			sparksInstans = (GameObject)UnityEngine.Object.Instantiate(deathGO, transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
 			UnityEngine.Object.Destroy(sparksInstans, 4);
-			(other.transform.Find("Root")).renderer.enabled = false;
+			other.transform.Find("Root").renderer.enabled = false;
 			UnityEngine.Object.Destroy(other.gameObject.transform.parent.gameObject);
 			yield return new WaitForSeconds(2);
 			UnityEngine.Object.Instantiate(player, startGO.transform.position, startGO.transform.rotation);

@@ -17,7 +17,7 @@ public class respawnRobo : MonoBehaviour
 		if (other.gameObject.tag == "movingRob")
 		{
 			UnityEngine.Object.Instantiate(player, startGO.transform.position, startGO.transform.rotation);
-			UnityEngine.Object.Destroy((other.gameObject.transform).gameObject);
+			UnityEngine.Object.Destroy(other.gameObject);
 		}
 	}
 
