@@ -33,7 +33,7 @@ public class Level4Tutorial : MonoBehaviour
     }
     
     /// <summary>
-    /// Total 7.3 s. 0.5 s passes before the first show, then 1.5 s on, then toggles every 0.3 s,
+    /// Total 7 s. 0.5 s passes before the first show, then 1.5 s on, then toggles every 0.3 s,
     /// then 2 s on. The banner stays up 1.5 s after the target is hidden.
     /// </summary>
     public virtual System.Collections.IEnumerator startflipBoolCO()

@@ -34,7 +34,7 @@ public class Level6Tutorial : MonoBehaviour
     }
     
     /// <summary>
-    /// This uses the same 7.3 s timeline as the flip hint: 0.5 + 1.5 + 4x0.3 + 2 + 1.5 s.
+    /// This uses the same 7 s timeline as the flip hint: 0.5 + 1.5 + 5x0.3 + 2 + 1.5 s.
     /// </summary>
     public virtual System.Collections.IEnumerator startfanBoolCO()
     {

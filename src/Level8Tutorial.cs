@@ -34,7 +34,7 @@ public class Level8Tutorial : MonoBehaviour
     }
     
     /// <summary>
-    /// The 7.3 s blink timeline is the same as the fan and flip hints.
+    /// The 7 s blink timeline is the same as the fan and flip hints.
     /// </summary>
     public virtual System.Collections.IEnumerator startmagnetBoolCO()
     {

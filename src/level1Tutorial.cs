@@ -89,7 +89,7 @@ public class level1Tutorial : MonoBehaviour
     }
     
     /// <summary>
-    /// The timings add up to about 19.5 s. The belt is shown for 1.5 s, then toggles every 0.3 s
+    /// The timings add up to 15.9 s. The belt is shown for 1.5 s, then toggles every 0.3 s
     /// and ends with a 1 s show. The slider follows the same pattern and ends with a 2 s show.
     /// </summary>
     public virtual System.Collections.IEnumerator startCOSlider()
