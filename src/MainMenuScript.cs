@@ -84,7 +84,7 @@ using UnityEngine;
 		// pick scene objects, and no click raycasts while a window is open (doRayTrace), so a miss
 		// does not close it before its buttons see the click. v is set in OnGUI with y flipped to
 		// GUI space, so this test uses the position from the previous GUI pass.
-		if(!windowRect2.Contains(v) && Input.GetMouseButtonDown(0) && GUIUtility.hotControl==0 && Input.GetMouseButtonDown(0) && doRayTrace)
+		if(!windowRect2.Contains(v) && Input.GetMouseButtonDown(0) && GUIUtility.hotControl==0 && doRayTrace)
 		{
 		ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 		if(Physics.Raycast (ray, out hit, 200,myLayerMask)){
